@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraController : MonoBehaviour
+{
+    public bool allInteraction = true;
+
+    public void SetAllInteraction(bool state)
+    {
+        allInteraction = state;
+    }
+}

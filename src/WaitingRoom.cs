@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WaitingRoom : MonoBehaviour
+{
+    public FlexibleAnimationController animationControllerHide;
+    public FlexibleAnimationController animationControllerShow;
+}
