@@ -112,11 +112,10 @@ public class VoteManager_Data : MonoBehaviour
             
             if (resultsField != null)
             {
-                IEnumerable value = (IEnumerable)resultsField.GetValue(deserializedObject);
                 int i = 0;
                 // Each inner list is one result group, kept in server order; i tracks the group
                 // being filled.
-                foreach (object votes_list in (IEnumerable)value)
+                foreach (object votes_list in (IEnumerable)resultsField.GetValue(deserializedObject))
                 {
                     results.Add(new List<Vote>());
 
