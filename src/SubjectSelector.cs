@@ -42,9 +42,9 @@ public class SubjectSelector : MonoBehaviour
             // Leaving selection mode clears every selected note's highlight before emptying the
             // list.
             foreach(NoteGestion note in noteSelected){
-            var script = note.gameObject.GetComponent<NoteMovement>();
-            script.SetSelectSubject(false);
-            script.SetAlphaBorder(0);
+            var noteMovement = note.gameObject.GetComponent<NoteMovement>();
+            noteMovement.SetSelectSubject(false);
+            noteMovement.SetAlphaBorder(0);
             }
             noteSelected.Clear();
         }   
